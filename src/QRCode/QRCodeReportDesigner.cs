@@ -14,7 +14,7 @@ namespace BarcodeLib.Barcode.QRCode
     /// full set of library defaults. The properties below read and write the qrcode object that the
     /// design surface draws.
     /// </summary>
-    [LocalizedName("DataMatrixBarcodeControl"), CustomReportItem("DataMatrixBarcodeControl"), ToolboxBitmap(typeof(QRCodeReportDesigner), "logo.bmp")]
+    [LocalizedName("QRCodeBarcodeControl"), CustomReportItem("QRCodeBarcodeControl"), ToolboxBitmap(typeof(QRCodeReportDesigner), "logo.bmp")]
     public class QRCodeReportDesigner : CustomReportItemDesigner
     {
         /// <summary>
