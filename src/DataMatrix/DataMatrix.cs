@@ -10,24 +10,13 @@ namespace BarcodeLib.Barcode.DataMatrix
     /// <summary>
     /// A Data Matrix (ECC 200) symbol: its settings, and its drawing.
     /// </summary>
-    public class DataMatrix
+    public class DataMatrix : Barcode2D
     {
         public DataMatrix()
+            : base(6)
         {
-            this.BinaryData = new byte[0];
             this.ModuleSize = 3;
-            this.LeftMargin = this.RightMargin = this.TopMargin = this.BottomMargin = 6;
         }
-
-        /// <summary>
-        /// The text to encode when BinaryData is empty.
-        /// </summary>
-        public string Data { get; set; }
-
-        /// <summary>
-        /// The bytes to encode; when not empty they take the place of Data.
-        /// </summary>
-        public byte[] BinaryData { get; set; }
 
         public DataMatrixEncoding Encoding { get; set; }
 
@@ -43,21 +32,13 @@ namespace BarcodeLib.Barcode.DataMatrix
         /// </summary>
         public int ModuleSize { get; set; }
 
-        public int LeftMargin { get; set; }
-
-        public int RightMargin { get; set; }
-
-        public int TopMargin { get; set; }
-
-        public int BottomMargin { get; set; }
-
         /// <summary>
         /// Draws the symbol with its margins from (0, 0); nothing when there is nothing to encode.
         /// Data that does not fit a fixed Format throws ArgumentException.
         /// </summary>
         public void drawBarcode(Graphics g)
         {
-            string text = BarcodeHelper.Content(this.BinaryData, this.Data, this.ProcessTilde);
+            string text = this.Content(this.ProcessTilde);
             if (text == null)
             {
                 return;
@@ -82,7 +63,7 @@ namespace BarcodeLib.Barcode.DataMatrix
             }
 
             BitMatrix symbol = new DataMatrixWriter().encode(text, BarcodeFormat.DATA_MATRIX, 0, 0, hints);
-            BarcodeHelper.Draw(g, symbol, this.ModuleSize, this.ModuleSize, this.LeftMargin, this.RightMargin, this.TopMargin, this.BottomMargin);
+            this.Draw(g, symbol, this.ModuleSize, this.ModuleSize);
         }
     }
 }

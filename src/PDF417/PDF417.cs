@@ -10,26 +10,15 @@ namespace BarcodeLib.Barcode.PDF417
     /// <summary>
     /// A PDF417 symbol: its settings, and its drawing.
     /// </summary>
-    public class PDF417
+    public class PDF417 : Barcode2D
     {
         public PDF417()
+            : base(6)
         {
-            this.BinaryData = new byte[0];
             this.ECL = ErrorCorrectionLevel.Level2;
             this.BarWidth = 2;
             this.BarRatio = 3;
-            this.LeftMargin = this.RightMargin = this.TopMargin = this.BottomMargin = 6;
         }
-
-        /// <summary>
-        /// The text to encode when BinaryData is empty.
-        /// </summary>
-        public string Data { get; set; }
-
-        /// <summary>
-        /// The bytes to encode; when not empty they take the place of Data.
-        /// </summary>
-        public byte[] BinaryData { get; set; }
 
         public CompactionMode Mode { get; set; }
 
@@ -65,21 +54,13 @@ namespace BarcodeLib.Barcode.PDF417
         /// </summary>
         public int Columns { get; set; }
 
-        public int LeftMargin { get; set; }
-
-        public int RightMargin { get; set; }
-
-        public int TopMargin { get; set; }
-
-        public int BottomMargin { get; set; }
-
         /// <summary>
         /// Draws the symbol with its margins from (0, 0); nothing when there is nothing to encode.
         /// Data that does not fit the Rows and Columns set throws WriterException.
         /// </summary>
         public void drawBarcode(Graphics g)
         {
-            string text = BarcodeHelper.Content(this.BinaryData, this.Data, this.ProcessTilde);
+            string text = this.Content(this.ProcessTilde);
             if (text == null)
             {
                 return;
@@ -127,7 +108,7 @@ namespace BarcodeLib.Barcode.PDF417
                 symbol.rotate(270);
             }
 
-            BarcodeHelper.Draw(g, symbol, this.BarWidth, this.BarWidth * this.BarRatio, this.LeftMargin, this.RightMargin, this.TopMargin, this.BottomMargin);
+            this.Draw(g, symbol, this.BarWidth, this.BarWidth * this.BarRatio);
         }
     }
 }

@@ -15,7 +15,7 @@ namespace BarcodeLib.Barcode.QRCode
     /// ZXing's own QR writer writes no structured append, no FNC1 in second position and no mode
     /// of the caller's choice.
     /// </summary>
-    public class QRCode
+    public class QRCode : Barcode2D
     {
         private static readonly ZXingLevel[] Levels = { ZXingLevel.L, ZXingLevel.M, ZXingLevel.Q, ZXingLevel.H };
 
@@ -27,24 +27,13 @@ namespace BarcodeLib.Barcode.QRCode
         private static readonly System.Text.Encoding ShiftJIS = System.Text.Encoding.GetEncoding("Shift_JIS");
 
         public QRCode()
+            : base(12)
         {
-            this.BinaryData = new byte[0];
             this.ECL = ErrorCorrectionLevel.M;
             this.StructuredAppendCount = 1;
             this.StructuredAppendIndex = 1;
             this.ModuleSize = 3;
-            this.LeftMargin = this.RightMargin = this.TopMargin = this.BottomMargin = 12;
         }
-
-        /// <summary>
-        /// The text to encode when BinaryData is empty.
-        /// </summary>
-        public string Data { get; set; }
-
-        /// <summary>
-        /// The bytes to encode, in Byte mode; when not empty they take the place of Data.
-        /// </summary>
-        public byte[] BinaryData { get; set; }
 
         public QRCodeEncoding Encoding { get; set; }
 
@@ -81,14 +70,6 @@ namespace BarcodeLib.Barcode.QRCode
         /// </summary>
         public int ModuleSize { get; set; }
 
-        public int LeftMargin { get; set; }
-
-        public int RightMargin { get; set; }
-
-        public int TopMargin { get; set; }
-
-        public int BottomMargin { get; set; }
-
         /// <summary>
         /// Draws the symbol with its margins from (0, 0); nothing when there is nothing to encode.
         /// A character that the chosen Encoding cannot hold, or data too long for the Version,
@@ -122,7 +103,7 @@ namespace BarcodeLib.Barcode.QRCode
                 }
 
                 CharacterSetECI charset = this.ECI > 0 ? CharacterSetECI.getCharacterSetECIByValue(this.ECI) : null;
-                bytes = encoding == QRCodeEncoding.Kanji ? kanji : (charset != null ? charset.Encoding : BarcodeHelper.Latin1).GetBytes(this.Data);
+                bytes = encoding == QRCodeEncoding.Kanji ? kanji : (charset != null ? charset.Encoding : Latin1).GetBytes(this.Data);
             }
 
             Mode mode = Modes[(int)encoding];
@@ -174,7 +155,7 @@ namespace BarcodeLib.Barcode.QRCode
 
             var symbol = new BitMatrix(best.Width);
             symbol.flipWhen((x, y) => best[x, y] == 1);
-            BarcodeHelper.Draw(g, symbol, this.ModuleSize, this.ModuleSize, this.LeftMargin, this.RightMargin, this.TopMargin, this.BottomMargin);
+            this.Draw(g, symbol, this.ModuleSize, this.ModuleSize);
         }
 
         /// <summary>
@@ -236,7 +217,7 @@ namespace BarcodeLib.Barcode.QRCode
                 {
                     // Three digits in 10 bits, a last two in 7, a last one in 4.
                     int digits = Math.Min(3, bytes.Length - i);
-                    bits.appendBits(int.Parse(BarcodeHelper.Latin1.GetString(bytes, i, digits)), (digits * 3) + 1);
+                    bits.appendBits(int.Parse(Latin1.GetString(bytes, i, digits)), (digits * 3) + 1);
                     i += digits - 1;
                 }
                 else if (mode == Mode.ALPHANUMERIC)

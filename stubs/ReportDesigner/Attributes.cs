@@ -30,9 +30,6 @@ namespace Microsoft.ReportingServices.Interfaces
     {
         public LocalizedNameAttribute(string name)
         {
-            this.Name = name;
         }
-
-        public string Name { get; private set; }
     }
 }

@@ -35,7 +35,7 @@ namespace BarcodeLib.Tests
         internal static Result Decode(Bitmap bitmap, BarcodeFormat format)
         {
             var reader = new BarcodeReader();
-            reader.Options.TryHarder = true;
+            reader.Options.PureBarcode = true;
             reader.Options.PossibleFormats = new[] { format };
             return reader.Decode(bitmap);
         }
