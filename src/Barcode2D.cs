@@ -44,13 +44,13 @@ namespace BarcodeLib.Barcode
         public int BottomMargin { get; set; }
 
         /// <summary>
-        /// The text to encode: BinaryData, a character a byte, when it is not empty, else Data, in
-        /// which "~" and three digits stand for the character with that decimal code when
-        /// processTilde is set. Null when there is nothing to encode.
+        /// The text to encode: BinaryData, a character a byte, when it is neither null nor empty,
+        /// else Data, in which "~" and three digits stand for the character with that decimal code
+        /// when processTilde is set. Null when there is nothing to encode.
         /// </summary>
         protected string Content(bool processTilde)
         {
-            if (this.BinaryData.Length > 0)
+            if (this.BinaryData != null && this.BinaryData.Length > 0)
             {
                 return Latin1.GetString(this.BinaryData);
             }

@@ -35,7 +35,7 @@ namespace BarcodeLib.Barcode.DataMatrix
 			// Appending "" turns a null Data into an empty string, so the stored value is never
 			// null.
 			this.SetCustomProperty(base.CustomProperties, "Data", this.datamatrix.Data + "");
-			this.SetCustomProperty(base.CustomProperties, "BinaryData", this.datamatrix.BinaryData.ToString());
+			this.SetCustomProperty(base.CustomProperties, "BinaryData", System.Convert.ToBase64String(this.datamatrix.BinaryData));
 			// Enums are stored by member name and bools as "True" or "False".
 			this.SetCustomProperty(base.CustomProperties, "Encoding", this.datamatrix.Encoding.ToString());
 			this.SetCustomProperty(base.CustomProperties, "Format", this.datamatrix.Format.ToString());
@@ -104,7 +104,8 @@ namespace BarcodeLib.Barcode.DataMatrix
             set
             {
                 this.datamatrix.BinaryData = value;
-                this.SetCustomProperty(base.CustomProperties, "BinaryData", this.datamatrix.BinaryData.ToString());
+                // Stored as Base64 as at creation; a null is stored as an empty string.
+                this.SetCustomProperty(base.CustomProperties, "BinaryData", System.Convert.ToBase64String(this.datamatrix.BinaryData ?? new byte[0]));
             }
         }
 

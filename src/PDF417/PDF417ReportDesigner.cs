@@ -34,7 +34,7 @@ namespace BarcodeLib.Barcode.PDF417
 			// Appending "" turns a null Data into an empty string, so the stored value is never
 			// null.
 			this.SetCustomProperty(base.CustomProperties, "Data", this.pdf417.Data + "");
-			this.SetCustomProperty(base.CustomProperties, "BinaryData", this.pdf417.BinaryData.ToString());
+			this.SetCustomProperty(base.CustomProperties, "BinaryData", System.Convert.ToBase64String(this.pdf417.BinaryData));
 			// Enums are stored by member name and bools as "True" or "False". Anything reading
 			// these strings back must parse that form.
 			this.SetCustomProperty(base.CustomProperties, "Mode", this.pdf417.Mode.ToString());
@@ -109,7 +109,8 @@ namespace BarcodeLib.Barcode.PDF417
             set
             {
                 this.pdf417.BinaryData = value;
-                this.SetCustomProperty(base.CustomProperties, "BinaryData", this.pdf417.BinaryData.ToString());
+                // Stored as Base64 as at creation; a null is stored as an empty string.
+                this.SetCustomProperty(base.CustomProperties, "BinaryData", System.Convert.ToBase64String(this.pdf417.BinaryData ?? new byte[0]));
             }
         }
 

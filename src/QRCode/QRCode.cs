@@ -78,7 +78,7 @@ namespace BarcodeLib.Barcode.QRCode
         public void drawBarcode(Graphics g)
         {
             QRCodeEncoding encoding = QRCodeEncoding.Byte;
-            byte[] bytes = this.BinaryData;
+            byte[] bytes = this.BinaryData ?? new byte[0];
             if (bytes.Length == 0)
             {
                 if (string.IsNullOrEmpty(this.Data))

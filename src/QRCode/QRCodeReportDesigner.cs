@@ -35,7 +35,7 @@ namespace BarcodeLib.Barcode.QRCode
 			// Appending "" turns a null Data into an empty string, so the stored value is never
 			// null.
 			this.SetCustomProperty(base.CustomProperties, "Data", this.qrcode.Data + "");
-			this.SetCustomProperty(base.CustomProperties, "BinaryData", this.qrcode.BinaryData.ToString());
+			this.SetCustomProperty(base.CustomProperties, "BinaryData", Convert.ToBase64String(this.qrcode.BinaryData));
 			// Enums are stored by member name and bools as "True" or "False". Anything reading
 			// them back must parse that form.
 			this.SetCustomProperty(base.CustomProperties, "Encoding", this.qrcode.Encoding.ToString());

@@ -15,7 +15,7 @@ namespace BarcodeLib.Tests
         {
             var expected = new Dictionary<string, string>
             {
-                { "Data", string.Empty }, { "BinaryData", "System.Byte[]" }, { "Encoding", "Auto" }, { "Format", "Auto" }, { "ProcessTilde", "False" },
+                { "Data", string.Empty }, { "BinaryData", string.Empty }, { "Encoding", "Auto" }, { "Format", "Auto" }, { "ProcessTilde", "False" },
                 { "ModuleSize", "3" }, { "LeftMargin", "6" }, { "RightMargin", "6" }, { "TopMargin", "6" }, { "BottomMargin", "6" },
             };
             Assert.Equal(expected, Host.Place<DataMatrixReportDesigner>().CustomProperties);
@@ -46,8 +46,10 @@ namespace BarcodeLib.Tests
             Result result = Host.Decode(Host.Paint(designer), BarcodeFormat.DATA_MATRIX);
             Assert.Equal(231, result.RawBytes[0]);
             Assert.Equal("\0\a\u00C8\u00FFA", result.Text);
+            Assert.Equal("AAfI/0E=", designer.CustomProperties["BinaryData"]);
 
-            designer.BinaryData = new byte[0];
+            designer.BinaryData = null;
+            Assert.Equal(string.Empty, designer.CustomProperties["BinaryData"]);
             designer.Data = "ABC123XYZ";
             designer.Encoding = DataMatrixEncoding.C40;
             result = Host.Decode(Host.Paint(designer), BarcodeFormat.DATA_MATRIX);

@@ -24,7 +24,7 @@ namespace BarcodeLib.Tests
         {
             var expected = new Dictionary<string, string>
             {
-                { "Data", string.Empty }, { "BinaryData", "System.Byte[]" }, { "Mode", "Auto" }, { "ECL", "Level2" }, { "Compact", "False" },
+                { "Data", string.Empty }, { "BinaryData", string.Empty }, { "Mode", "Auto" }, { "ECL", "Level2" }, { "Compact", "False" },
                 { "ProcessTilde", "False" }, { "BarWidth", "2" }, { "BarRatio", "3" }, { "Rows", "0" }, { "Columns", "0" },
                 { "LeftMargin", "6" }, { "RightMargin", "6" }, { "TopMargin", "6" }, { "BottomMargin", "6" },
             };
@@ -59,6 +59,9 @@ namespace BarcodeLib.Tests
             designer.Mode = CompactionMode.Byte;
             designer.BinaryData = Enumerable.Range(0, 256).Select(b => (byte)b).ToArray();
             Assert.Equal(new string(designer.BinaryData.Select(b => (char)b).ToArray()), PaintAndRead(designer).Key.Text);
+            Assert.Equal(System.Convert.ToBase64String(designer.BinaryData), designer.CustomProperties["BinaryData"]);
+            designer.BinaryData = null;
+            Assert.Equal(new[] { string.Empty, designer.Data }, new[] { designer.CustomProperties["BinaryData"], PaintAndRead(designer).Key.Text });
 
             // A compact symbol one column wide is taller than wide: it must not be drawn turned.
             designer = Host.Place<PDF417ReportDesigner>();

@@ -15,12 +15,13 @@ namespace BarcodeLib.Tests
         {
             var expected = new Dictionary<string, string>
             {
-                { "Data", string.Empty }, { "BinaryData", "System.Byte[]" }, { "Encoding", "Auto" }, { "Version", "Auto" }, { "ECL", "M" },
+                { "Data", string.Empty }, { "BinaryData", string.Empty }, { "Encoding", "Auto" }, { "Version", "Auto" }, { "ECL", "M" },
                 { "EnableStructuredAppend", "False" }, { "StructuredAppendCount", "1" }, { "StructuredAppendIndex", "1" }, { "FNC1Mode", "Disable" },
                 { "ApplicationIndicator", "0" }, { "ECI", "0" }, { "ModuleSize", "3" },
                 { "LeftMargin", "12" }, { "RightMargin", "12" }, { "TopMargin", "12" }, { "BottomMargin", "12" },
             };
             Assert.Equal(expected, Host.Place<QRCodeReportDesigner>().CustomProperties);
+            Assert.Equal("QRCodeBarcodeControl", typeof(QRCodeReportDesigner).GetCustomAttributes(false).OfType<Microsoft.ReportDesigner.CustomReportItemAttribute>().Single().Name);
         }
 
         [Fact]
@@ -78,6 +79,7 @@ namespace BarcodeLib.Tests
         public void BadSettingsThrowAndNoDataDrawsNothing()
         {
             var designer = Host.Place<QRCodeReportDesigner>();
+            designer.BinaryData = null;
             Assert.Equal(Rectangle.Empty, Host.Cells(Host.Paint(designer), 1, 1));
 
             designer.Data = "12A";
