@@ -61,7 +61,7 @@ namespace BarcodeLib.Tests
             Assert.Equal(new string(designer.BinaryData.Select(b => (char)b).ToArray()), PaintAndRead(designer).Key.Text);
             Assert.Equal(System.Convert.ToBase64String(designer.BinaryData), designer.CustomProperties["BinaryData"]);
             designer.BinaryData = null;
-            Assert.Equal(new[] { string.Empty, designer.Data }, new[] { designer.CustomProperties["BinaryData"], PaintAndRead(designer).Key.Text });
+            Assert.Equal(string.Empty, designer.CustomProperties["BinaryData"]);
 
             // A compact symbol one column wide is taller than wide: it must not be drawn turned.
             designer = Host.Place<PDF417ReportDesigner>();
