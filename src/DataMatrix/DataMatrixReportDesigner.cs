@@ -1,7 +1,5 @@
 namespace BarcodeLib.Barcode.DataMatrix
 {
-    using BarcodeLib.Barcode;
-    using BarcodeLib.Barcode.DataMatrix;
     using Microsoft.ReportDesigner;
     using Microsoft.ReportingServices.Interfaces;
     using System.ComponentModel;
@@ -20,7 +18,7 @@ namespace BarcodeLib.Barcode.DataMatrix
         /// Gives the designer a usable object before InitializeNewComponent runs. That method
         /// replaces it.
         /// </summary>
-        private BarcodeLib.Barcode.DataMatrix.DataMatrix datamatrix = new BarcodeLib.Barcode.DataMatrix.DataMatrix();
+        private DataMatrix datamatrix = new DataMatrix();
 
 		/// <summary>
 		/// Runs when the item is newly placed. It writes every key with the library default, so the
@@ -30,7 +28,7 @@ namespace BarcodeLib.Barcode.DataMatrix
 		{
 			// A fresh object keeps the stored defaults independent of any value assigned to the
 			// earlier instance.
-			this.datamatrix = new BarcodeLib.Barcode.DataMatrix.DataMatrix();
+			this.datamatrix = new DataMatrix();
 
 			// Appending "" turns a null Data into an empty string, so the stored value is never
 			// null.
@@ -110,7 +108,7 @@ namespace BarcodeLib.Barcode.DataMatrix
         }
 
         [Category("Compulsory"), Description("Data Matrix Encoding type")]
-        public BarcodeLib.Barcode.DataMatrix.DataMatrixEncoding Encoding
+        public DataMatrixEncoding Encoding
         {
             get
             {
@@ -124,7 +122,7 @@ namespace BarcodeLib.Barcode.DataMatrix
         }
 
         [Description("Data Matrix Format"), Category("Compulsory")]
-        public BarcodeLib.Barcode.DataMatrix.DataMatrixFormat Format
+        public DataMatrixFormat Format
         {
             get
             {

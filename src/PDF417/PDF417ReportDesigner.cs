@@ -1,7 +1,5 @@
 namespace BarcodeLib.Barcode.PDF417
 {
-    using BarcodeLib.Barcode;
-    using BarcodeLib.Barcode.PDF417;
     using Microsoft.ReportDesigner;
     using Microsoft.ReportingServices.Interfaces;
     using System.ComponentModel;
@@ -20,7 +18,7 @@ namespace BarcodeLib.Barcode.PDF417
         /// Gives the designer a usable object before InitializeNewComponent runs. That method
         /// replaces it.
         /// </summary>
-        private BarcodeLib.Barcode.PDF417.PDF417 pdf417 = new BarcodeLib.Barcode.PDF417.PDF417();
+        private PDF417 pdf417 = new PDF417();
 
 		/// <summary>
 		/// Runs when the item is newly placed. It writes every key with the library default, so the
@@ -30,7 +28,7 @@ namespace BarcodeLib.Barcode.PDF417
 		{
 			// A fresh object makes the stored defaults independent of anything assigned to the
 			// earlier instance.
-			this.pdf417 = new BarcodeLib.Barcode.PDF417.PDF417();
+			this.pdf417 = new PDF417();
 			// Appending "" turns a null Data into an empty string, so the stored value is never
 			// null.
 			this.SetCustomProperty(base.CustomProperties, "Data", this.pdf417.Data + "");

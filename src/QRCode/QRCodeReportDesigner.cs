@@ -1,7 +1,5 @@
 namespace BarcodeLib.Barcode.QRCode
 {
-    using BarcodeLib.Barcode;
-    using BarcodeLib.Barcode.QRCode;
     using Microsoft.ReportDesigner;
     using Microsoft.ReportingServices.Interfaces;
     using System;
@@ -21,7 +19,7 @@ namespace BarcodeLib.Barcode.QRCode
         /// Gives the designer a usable object before InitializeNewComponent runs. That method
         /// replaces it.
         /// </summary>
-        private BarcodeLib.Barcode.QRCode.QRCode qrcode = new BarcodeLib.Barcode.QRCode.QRCode();
+        private QRCode qrcode = new QRCode();
 
 		/// <summary>
 		/// Runs when the item is newly placed. It writes every key, so the report holds a complete
@@ -31,7 +29,7 @@ namespace BarcodeLib.Barcode.QRCode
 		{
 			// A fresh object makes the stored defaults independent of any value assigned to the
 			// earlier instance.
-			this.qrcode = new BarcodeLib.Barcode.QRCode.QRCode();
+			this.qrcode = new QRCode();
 			// Appending "" turns a null Data into an empty string, so the stored value is never
 			// null.
 			this.SetCustomProperty(base.CustomProperties, "Data", this.qrcode.Data + "");
@@ -109,7 +107,7 @@ namespace BarcodeLib.Barcode.QRCode
         }
 
         [Category("Compulsory"), Description("QRCode Encoding")]
-        public BarcodeLib.Barcode.QRCode.QRCodeEncoding Encoding
+        public QRCodeEncoding Encoding
         {
             get
             {
@@ -187,7 +185,7 @@ namespace BarcodeLib.Barcode.QRCode
         }
 
         [Category("Compulsory"), Description("QRCode FNC1 Mode")]
-        public BarcodeLib.Barcode.QRCode.QRCodeFNC1Mode FNC1Mode
+        public QRCodeFNC1Mode FNC1Mode
         {
             get
             {
